@@ -1,9 +1,9 @@
 using ContactTechnicalSupport.ViewModel;
-using HP.SupportFramework.Common.AppProperties;
-using HP.SupportFramework.HPSFReporting;
-using HP.SupportFramework.Localization;
-using HP.SupportFramework.Logging;
-using HP.SupportFramework.Utilities.Contact;
+using IXVEVO.SupportFramework.Common.AppProperties;
+using IXVEVO.SupportFramework.HPSFReporting;
+using IXVEVO.SupportFramework.Localization;
+using IXVEVO.SupportFramework.Logging;
+using IXVEVO.SupportFramework.Utilities.Contact;
 using System;
 using System.Threading;
 using System.Windows;

@@ -1,5 +1,4 @@
 using IXVEVO.SupportFramework.Common.AppProperties;
-using IXVEVO.SupportFramework.Common.AppProperties.VO;
 using IXVEVO.SupportFramework.UI.Navigation;
 using System;
 using System.Linq;

@@ -1,16 +1,12 @@
-using IXVEVO.SupportFramework.UI.UserControls.Base;
-using IXVEVO.SupportFramework.UI.UserControls.ContactOption;
 using System.Windows;
 using IXVEVO.SupportFramework.Utilities.Contact;
 using IXVEVO.SupportFramework.UI.Utilities;
 using IXVEVO.SupportFramework.UI.Navigation;
 using Microsoft.Win32;
 using System.Windows.Controls;
-using IXVEVO.SupportFramework.Common.NetworkAdapter;
 using IXVEVO.SupportFramework.Common.AppProperties;
 using IXVEVO.SupportFramework.Common;
 using IXVEVO.SupportFramework.Utilities.CustomerExperience;
-using IXVEVO.SupportFramework.Base;
 using ContactTechnicalSupport.CommonHelp;
 using System.Windows.Media.Animation;
 using ContactTechnicalSupport.Controls;

@@ -1,7 +1,5 @@
 using IXVEVO.SupportFramework.Common.AppProperties;
-using IXVEVO.SupportFramework.Common.NetworkAdapter;
 using IXVEVO.SupportFramework.Localization;
-using IXVEVO.SupportFramework.UI.Attachment;
 using IXVEVO.SupportFramework.UI.Navigation;
 using IXVEVO.SupportFramework.UI.Utilities;
 using IXVEVO.SupportFramework.Utilities.Contact;

@@ -1,7 +1,7 @@
 using ContactTechnicalSupport.CommonHelp;
-using HP.SupportFramework.Common.SystemInformation;
-using HP.SupportFramework.Localization;
-using HP.SupportFramework.Utilities.Contact;
+using IXVEVO.SupportFramework.Common.SystemInformation;
+using IXVEVO.SupportFramework.Localization;
+using IXVEVO.SupportFramework.Utilities.Contact;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;

@@ -1,5 +1,5 @@
 using ContactTechnicalSupport.CommonHelp;
-using HP.SupportFramework.UI.Navigation;
+using IXVEVO.SupportFramework.UI.Navigation;
 using System.Windows.Input;
 
 namespace ContactTechnicalSupport.ViewModel

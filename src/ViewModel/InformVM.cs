@@ -1,5 +1,5 @@
 using ContactTechnicalSupport.CommonHelp;
-using HP.SupportFramework.Utilities.Contact;
+using IXVEVO.SupportFramework.Utilities.Contact;
 using System;
 using System.Windows.Input;
 

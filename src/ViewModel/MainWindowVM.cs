@@ -1,9 +1,9 @@
 using ContactTechnicalSupport.Controls;
-using HP.SupportFramework.UI.Navigation;
-using HP.SupportFramework.Utilities.Contact;
+using IXVEVO.SupportFramework.UI.Navigation;
+using IXVEVO.SupportFramework.Utilities.Contact;
 using System.Threading;
 using System.Windows.Controls;
-using Localization = HP.SupportFramework.Localization;
+using Localization = IXVEVO.SupportFramework.Localization;
 
 namespace ContactTechnicalSupport.ViewModel
 {

@@ -1,0 +1,30 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ContactTechnicalSupport
+{
+    /// <summary>
+    /// The user32 calls that place the chat browser's form over the window.
+    /// </summary>
+    public static class Win32
+    {
+        [StructLayout(LayoutKind.Sequential)]
+        public struct POINT
+        {
+            public int X;
+            public int Y;
+
+            public POINT(System.Windows.Point point)
+            {
+                X = (int)point.X;
+                Y = (int)point.Y;
+            }
+        }
+
+        [DllImport("user32.dll")]
+        public static extern bool ClientToScreen(IntPtr hWnd, ref POINT lpPoint);
+
+        [DllImport("user32.dll")]
+        public static extern bool MoveWindow(IntPtr hWnd, int X, int Y, int nWidth, int nHeight, bool bRepaint);
+    }
+}
