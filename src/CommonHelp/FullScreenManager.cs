@@ -69,7 +69,7 @@ namespace ContactTechnicalSupport.CommonHelp
                 IntPtr monitor = MonitorFromWindow(hwnd, MONITOR_DEFAULTTONEAREST);
                 MONITORINFO info = new MONITORINFO();
                 info.cbSize = Marshal.SizeOf(typeof(MONITORINFO));
-                if (monitor != IntPtr.Zero && GetMonitorInfo(monitor, ref info))
+                if (GetMonitorInfo(monitor, ref info))
                 {
                     MINMAXINFO mmi = (MINMAXINFO)Marshal.PtrToStructure(lParam, typeof(MINMAXINFO));
                     mmi.ptMaxPosition.X = info.rcWork.Left - info.rcMonitor.Left;
