@@ -45,6 +45,7 @@ namespace ContactTechnicalSupport
             _activeHandle = new EventWaitHandle(false, EventResetMode.AutoReset, "Global\\ContactTechnicalSupportEvent", out createdNew);
             if (!createdNew)
             {
+                ((EventWaitHandle)_activeHandle).Set();
                 Environment.Exit(0);
             }
 
