@@ -102,7 +102,8 @@ namespace ContactTechnicalSupport.ViewModel
 
          /// <summary>
          /// The browser is a separate top-level form drawn above WPF content, so it must be hidden
-         /// while an overlay shows; ShowAnimation being false means it was already shown.
+         /// while an overlay shows and shown again after; ShowAnimation being false means it was
+         /// already shown.
          /// </summary>
          protected override void Navigator_OverlayVisibilityChanged(object sender, EventArgs e)
          {
@@ -117,6 +118,8 @@ namespace ContactTechnicalSupport.ViewModel
                  else
                  {
                      this.IsOverlayVisible = Visibility.Collapsed;
+                     if (!_windowContent.ShowAnimation)
+                         _windowContent.ChatWebBrowser.Show();
                  }
              }
          }
