@@ -21,6 +21,8 @@ namespace ContactTechnicalSupport.Controls
     {
         [DllImport("Gdi32.dll")]
         private extern static IntPtr CreateRoundRectRgn(int nLeftRect, int nTopRect, int nRightRect, int nBottomRect, int nWidthEllipse, int nHeightEllipse);
+        [DllImport("Gdi32.dll")]
+        private extern static bool DeleteObject(IntPtr hObject);
         private bool _firstTag = true;
         private Window _owner;
         private FrameworkElement _placementTarget;
@@ -166,7 +168,13 @@ namespace ContactTechnicalSupport.Controls
             pDest = ct.TransformToDevice.Transform(pDest);
             Win32.POINT pWeb = new Win32.POINT(pDest);
             // Rounded 4-pixel corners are clipped out of the form.
-            _form.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, pWeb.X, pWeb.Y, 4, 4));
+            // Region copies the native region, so the handle is deleted and the old Region disposed.
+            IntPtr hRgn = CreateRoundRectRgn(0, 0, pWeb.X, pWeb.Y, 4, 4);
+            System.Drawing.Region oldRegion = _form.Region;
+            _form.Region = System.Drawing.Region.FromHrgn(hRgn);
+            DeleteObject(hRgn);
+            if (oldRegion != null)
+                oldRegion.Dispose();
             // In right-to-left languages the form's right edge is aligned to the target point.
             if (_bidirectionalLanguage)
                 Win32.MoveWindow(_form.Handle, pScreen.X - pWeb.X, pScreen.Y, pWeb.X, pWeb.Y, true);
