@@ -46,7 +46,8 @@ namespace ContactTechnicalSupport.ViewModel
         public TransferVM(ContactNavigateDelegate pageNavigate)
         {
             _pageNavigate = pageNavigate;
-            // The exit subscription stops the worker when the application shuts down.
+            // The exit subscription stops the worker when the application shuts down; it is
+            // dropped once the page navigates away.
             Application.Current.Exit += Current_Exit;
 
             _transferThread = new Thread(TransferThreadProc);
@@ -73,6 +74,13 @@ namespace ContactTechnicalSupport.ViewModel
             // Navigation changes bound UI state, so it must run on the dispatcher thread.
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
+                // Checked again here, as Stop may run while this navigation waits in the queue.
+                if (_stopEvent.WaitOne(0))
+                {
+                    return;
+                }
+
+                Application.Current.Exit -= Current_Exit;
                 if (!result)
                 {
                     _errorMessage = RAClient.TransferErrorMessage;
@@ -89,6 +97,7 @@ namespace ContactTechnicalSupport.ViewModel
         private void OnStopCommand()
         {
             StopTransferThread();
+            Application.Current.Exit -= Current_Exit;
             _pageNavigate(ContactPageID.STEP_1);
         }
 
