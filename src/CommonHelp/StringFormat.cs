@@ -5,7 +5,7 @@ namespace ContactTechnicalSupport.CommonHelp
 {
     public class StringFormat
     {
-        public static string SaftTrim(string text)
+        public static string SafeTrim(string text)
         {
             if (string.IsNullOrEmpty(text))
                 return text;

@@ -22,14 +22,14 @@ namespace ContactTechnicalSupport.ViewModel
         private string _eMail;
         private string _confirmEMail;
         private string _phoneNumber;
-        private string _shortDesctiption;
+        private string _shortDescription;
         private bool _acceptTerms;
 
         private bool _enableNextButton;
         private bool _redInformationTip;
         private bool _redDescriptionTip;
 
-        private RelayCommand _termslinkCommand;
+        private RelayCommand _termsLinkCommand;
         private RelayCommand _collectedDataLinkCommand;
         private RelayCommand _nextCommand;
 
@@ -48,7 +48,7 @@ namespace ContactTechnicalSupport.ViewModel
             {
                 // Every text setter trims its input and then re-runs validation, so the tip colour
                 // and Next button follow each edit.
-                _lastName = StringFormat.SaftTrim(value);
+                _lastName = StringFormat.SafeTrim(value);
                 OnPropertyChanged("LastName");
                 SetInformationTipColor();
             }
@@ -59,7 +59,7 @@ namespace ContactTechnicalSupport.ViewModel
             get { return _firstName; }
             set
             {
-                _firstName = StringFormat.SaftTrim(value);
+                _firstName = StringFormat.SafeTrim(value);
                 OnPropertyChanged("FirstName");
                 SetInformationTipColor();
             }
@@ -70,7 +70,7 @@ namespace ContactTechnicalSupport.ViewModel
             get { return _eMail; }
             set
             {
-                _eMail = StringFormat.SaftTrim(value);
+                _eMail = StringFormat.SafeTrim(value);
                 OnPropertyChanged("EMail");
                 SetInformationTipColor();
             }
@@ -81,7 +81,7 @@ namespace ContactTechnicalSupport.ViewModel
             get { return _confirmEMail; }
             set
             {
-                _confirmEMail = StringFormat.SaftTrim(value);
+                _confirmEMail = StringFormat.SafeTrim(value);
                 OnPropertyChanged("ConfirmEMail");
                 SetInformationTipColor();
             }
@@ -92,7 +92,7 @@ namespace ContactTechnicalSupport.ViewModel
             get { return _phoneNumber; }
             set
             {
-                _phoneNumber = StringFormat.SaftTrim(value);
+                _phoneNumber = StringFormat.SafeTrim(value);
                 OnPropertyChanged("PhoneNumber");
                 SetInformationTipColor();
             }
@@ -100,16 +100,16 @@ namespace ContactTechnicalSupport.ViewModel
 
         public string ShortDescription
         {
-            get { return _shortDesctiption; }
+            get { return _shortDescription; }
             set
             {
-                _shortDesctiption = StringFormat.SaftTrim(value);
+                _shortDescription = StringFormat.SafeTrim(value);
                 OnPropertyChanged("ShortDescription");
 
                 // The description is also pushed to the application so the exit report can include
                 // it.
                 App app = App.Current as App;
-                app.ProblemDescription = _shortDesctiption;
+                app.ProblemDescription = _shortDescription;
 
                 SetDescriptionTipColor();
             }
@@ -167,12 +167,12 @@ namespace ContactTechnicalSupport.ViewModel
         {
             get
             {
-                if (_termslinkCommand == null)
+                if (_termsLinkCommand == null)
                 {
-                    _termslinkCommand = new RelayCommand(param => OnTermsLinkCommand());
+                    _termsLinkCommand = new RelayCommand(param => OnTermsLinkCommand());
                 }
 
-                return _termslinkCommand;
+                return _termsLinkCommand;
             }
         }
 
@@ -232,7 +232,7 @@ namespace ContactTechnicalSupport.ViewModel
             userInfo.FirstName = _firstName;
             userInfo.Email = _eMail;
             userInfo.Phone = _phoneNumber;
-            userInfo.ProblemDescription = _shortDesctiption;
+            userInfo.ProblemDescription = _shortDescription;
 
             _RAClient.UserInfo = userInfo;
         }
@@ -253,7 +253,7 @@ namespace ContactTechnicalSupport.ViewModel
 
         private void SetDescriptionTipColor()
         {
-            if (string.IsNullOrEmpty(_shortDesctiption))
+            if (string.IsNullOrEmpty(_shortDescription))
             {
                 RedDescriptionTip = true;
             }
@@ -327,7 +327,7 @@ namespace ContactTechnicalSupport.ViewModel
 
         private void OnCollectedDataLinkCommand()
         {
-            RAOptionClient.ShowCollectedSystemData(_lastName, _firstName, _eMail, _phoneNumber, _shortDesctiption);
+            RAOptionClient.ShowCollectedSystemData(_lastName, _firstName, _eMail, _phoneNumber, _shortDescription);
         }
     }
 }
