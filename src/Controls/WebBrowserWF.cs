@@ -23,7 +23,7 @@ namespace ContactTechnicalSupport.Controls
         private extern static IntPtr CreateRoundRectRgn(int nLeftRect, int nTopRect, int nRightRect, int nBottomRect, int nWidthEllipse, int nHeightEllipse);
         [DllImport("Gdi32.dll")]
         private extern static bool DeleteObject(IntPtr hObject);
-        private bool _firstTag = true;
+        private bool _readyPending = true;
         private Window _owner;
         private FrameworkElement _placementTarget;
         private Form _form;
@@ -85,9 +85,9 @@ namespace ContactTechnicalSupport.Controls
                 }
                 // When readiness depends on case assignment, page loads never trigger the
                 // callback.
-                if (_iStepLoading > 2 && _firstTag && !_noticeIfCaseAssigned)
+                if (_iStepLoading > 2 && _readyPending && !_noticeIfCaseAssigned)
                 {
-                    _firstTag = false;
+                    _readyPending = false;
                     _WBReadyCallback();
                 }
             }
@@ -99,9 +99,9 @@ namespace ContactTechnicalSupport.Controls
         /// </summary>
         public void CaseAssigned()
         {
-            if (_firstTag && _noticeIfCaseAssigned)
+            if (_readyPending && _noticeIfCaseAssigned)
             {
-                _firstTag = false;
+                _readyPending = false;
                 _WBReadyCallback();
             }
         }
